@@ -1,0 +1,55 @@
+using SmartLocalization;
+using SmartLocalization.Editor;
+using TMPro;
+using UnityEngine;
+
+/// <summary>
+/// Окно состояния аркадных уровней
+/// </summary>
+public class ArcadeWindow : WindowController
+{
+    /// <summary>
+    /// Панель уровней
+    /// </summary>
+    [SerializeField]
+    private WheelPanel wheel;
+
+    /// <summary>
+    /// Надпись этапа
+    /// </summary>
+    [SerializeField]
+    private LocalizedTextPro3D textStage;
+
+    /// <summary>
+    /// Надпись прогресса
+    /// </summary>
+    [SerializeField]
+    private TextMeshPro textProgress;
+
+    protected override void InitStateData(State currState)
+    {
+        // In the Hide state only the summary labels are filled; the wheel is built only for other
+        // states.
+        if (currState == State.Hide)
+        {
+            // обновить данные
+            textStage.textObject.text = LanguageManager.Instance.GetTextValue("Map.Stage") + " " + LevelHelper.GetLevelEpisode(DataController.PlayerData.GetCurrentLevel());
+            // Progress is shown against a fixed 60 levels per episode.
+            textProgress.text = LevelHelper.GetNumberInEpisode(DataController.PlayerData.GetCurrentLevel()) + "/60";
+        }
+        else
+        {
+            // обновить состояние
+            wheel.Init(LevelHelper.GetLevelEpisode(DataController.PlayerData.GetCurrentLevel()));
+        }
+    }
+
+    protected override void HideStateData(State currState)
+    {
+        if (currState == State.Opened)
+        {
+            wheel.HideContentAnim();
+        }
+    }
+
+}
