@@ -28,9 +28,9 @@ public class ArcadeWindow : WindowController
 
     protected override void InitStateData(State currState)
     {
-        // In the Hide state only the summary labels are filled; the wheel is built only for other
+        // In the Closed state only the summary labels are filled; the wheel is built only for other
         // states.
-        if (currState == State.Hide)
+        if (currState == State.Closed)
         {
             // обновить данные
             textStage.textObject.text = LanguageManager.Instance.GetTextValue("Map.Stage") + " " + LevelHelper.GetLevelEpisode(DataController.PlayerData.GetCurrentLevel());

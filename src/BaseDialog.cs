@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using Tk2dHxpDemos.Core;
 
 /// <summary>
 /// Base for pop-up windows: a fading background plus a window that slides between hidePos and

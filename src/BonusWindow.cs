@@ -28,7 +28,7 @@ public class BonusWindow : WindowController
 
     protected override void InitStateData(State currState)
     {
-        if (currState == State.Hide)
+        if (currState == State.Closed)
         {
             // Loads the current level of bonus set 0 from the bonus_1 folder only to read its name
             // key for the label.

@@ -75,7 +75,7 @@ public class CircleColorsControl : MonoBehaviour
             else                
                 return itemLines4x[0];
         }
-        else if (pattern == Circle.Pattern.CircleUni)
+        else if (pattern == Circle.Pattern.Standard)
         {
             if (itemCircle[0].gameObject.activeSelf)
                 return itemCircle[1];

@@ -34,7 +34,7 @@ public class EndlessWindow : WindowController
     {
         textUnlockedAnim.gameObject.SetActive(false);
 
-        if (currState == State.Flipped)
+        if (currState == State.Closed)
         {
             textScore.text = DataController.PlayerData.GetTopScore().ToString();
         }

@@ -13,7 +13,7 @@ public class FPSDisplay : MonoBehaviour
 
     void OnGUI()
     {
-        int w = Screen.width, h = Screen.height;
+        int w = UnityEngine.Screen.width, h = UnityEngine.Screen.height;
 
         GUIStyle style = new GUIStyle();
 

@@ -1,5 +1,4 @@
 using System.Collections;
-using tk2dRuntime.TileMap;
 using TMPro;
 using UnityEngine;
 

@@ -41,7 +41,7 @@ public class ScenesManager : MonoBehaviour
 		Instance = this;
 		DontDestroyOnLoad (this.gameObject);
 
-		Screen.orientation = ScreenOrientation.Portrait;
+		UnityEngine.Screen.orientation = ScreenOrientation.Portrait;
 		SetQuality ();
 
 		DOTween.Init(true, true, LogBehaviour.Default)
@@ -84,9 +84,9 @@ public class ScenesManager : MonoBehaviour
 	{
 
 		if (name.Equals(SceneName.Main)) {
-			Screen.sleepTimeout = SleepTimeout.SystemSetting;
+			UnityEngine.Screen.sleepTimeout = SleepTimeout.SystemSetting;
 		} else {
-			Screen.sleepTimeout = SleepTimeout.NeverSleep;
+			UnityEngine.Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		}
         
 		// The enum order must match the scene build indexes.

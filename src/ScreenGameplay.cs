@@ -167,7 +167,7 @@ public class ScreenGameplay : Screen
 
     void SetUIBonus()
     {
-        if (DataController.PlayerData.GetBonusLevel() == level)
+        if (DataController.PlayerData.GetBonusLevel(0) == level)
         {
             DataController.AnalyticsData.IncreaseCurrentBonusPlayCount();
         }
@@ -241,12 +241,12 @@ public class ScreenGameplay : Screen
         manager.extras.AddBool(Keys.KEY_ARCADE_MODE, true);
         manager.extras.AddBool(Keys.KEY_WIN, true);
 
-        if (DataController.PlayerData.GetBonusLevel() == level)
+        if (DataController.PlayerData.GetBonusLevel(0) == level)
         {
             DataController.AnalyticsData.ResetCurrentBonusPlayCount();
             // IncreaseBonusLevel's return decides KEY_LASTLEVEL: false marks the end of the bonus
             // set.
-            if (DataController.PlayerData.IncreaseBonusLevel())
+            if (DataController.PlayerData.IncreaseBonusLevel(0))
             {
                 manager.extras.AddBool(Keys.KEY_LASTLEVEL, false);
             }

@@ -82,7 +82,7 @@ public class ScreenResult : Screen
 
             // Past the last bonus level the number is left unchanged, so the play button replays
             // the same level.
-            if (curLevel + 1 <= DataController.PlayerData.GetBonusLevelSize())
+            if (curLevel + 1 <= DataController.PlayerData.GetBonusLevelSize(0))
             {
                 manager.extras.AddInt(Keys.KEY_PLAYING_LEVEL, curLevel + 1);
             }

@@ -40,7 +40,7 @@ public class SubScreenBonus : SubScreen
         }
         else
         {
-            ScreenManager.Instance.InitLevelData(DataController.PlayerData.GetBonusLevel(), true, "bonus_1/");
+            ScreenManager.Instance.InitLevelData(DataController.PlayerData.GetBonusLevel(0), true, "bonus_1/");
             SoundManager.Instance.PlaySound(SoundManager.Instance.soundButton);
 
             manager.mainScreenItem = SubScreenController.Item.Bonus;
@@ -55,7 +55,7 @@ public class SubScreenBonus : SubScreen
     /// </summary>
     public static bool IsPlayable()
     {
-        int bonuslevel = DataController.PlayerData.GetBonusLevel();
+        int bonuslevel = DataController.PlayerData.GetBonusLevel(0);
 
         for (int i = 0; i < HorizontalBonusLevelItem.borders.Length; i++)
         {

@@ -27,7 +27,7 @@ public class ThrowDotController : MonoBehaviour
 		{
 			number = dots.Count - i;
 			dots[i].InitPosition(transform, new Vector3(0, currPos, 0));
-			dots[i].Init(colors[i], false, number.ToString());
+			dots[i].Init(colors[i], false, number.ToString(), 0);
 			if(upDown)
 			{
 				dots[i].InitRotation(180);
@@ -61,7 +61,7 @@ public class ThrowDotController : MonoBehaviour
 			endlessNumber = i + 1;
 			dots[i].InitPosition(transform, new Vector3(0, currPos, 0));
 			dots[i].InitRotation(0);
-			dots[i].Init(colors[i], false, endlessNumber.ToString());
+			dots[i].Init(colors[i], false, endlessNumber.ToString(), 0);
 			currPos--;
 
 			if(upDown)
@@ -115,7 +115,7 @@ public class ThrowDotController : MonoBehaviour
 		endlessNumber++;
 		// The new dot goes at the bottom of the queue, at -(Count-1) once it has been added.
 		dot.InitPosition(transform, new Vector3(0, (dots.Count-1)*-1, 0));
-		dot.Init(color, false, endlessNumber.ToString());
+		dot.Init(color, false, endlessNumber.ToString(), 0);
 		if(updown)
 		{
 			dot.InitRotation(180);
@@ -151,7 +151,7 @@ public class ThrowDotController : MonoBehaviour
 		// Thrown dots are still in the list, so the slot below the last waiting dot is -(Count -
 		// currentThrow).
 		dot.InitPosition(transform, new Vector3(0, -1 * (dots.Count - currentThrow), 0));
-		dot.Init(dot.ColorType, false, dot.Number);
+		dot.Init(dot.ColorType, false, dot.Number, 0);
 		if(updown)
 			dot.InitRotation(180);
 		else
