@@ -21,6 +21,12 @@ public class JobsModesTests
 		return string.Concat(waits.Select(w => "; wait " + w.ToString(System.Globalization.CultureInfo.InvariantCulture) + "; tap Tap"));
 	}
 
+	// The same with the frames from one tap's click to the next (a tap takes two frames).
+	static string Gaps(params int[] frames)
+	{
+		return Taps(frames.Select(f => (f - 2) / 60.0).ToArray());
+	}
+
 	static string Repeat(string cmds, int n)
 	{
 		return string.Concat(Enumerable.Repeat(cmds, n));
@@ -124,6 +130,27 @@ public class JobsModesTests
 		Assert.Contains("gameover: Star [stars/1] #FFFFFF, Title \"Clean finish\"", achs);
 		Assert.Contains("score100: Star [stars/0] #FFFFFF, Title \"Rookie\" #FFFFFF, Description \"SCORE 100 POINTS\"", achs);
 		Assert.Equal(14, achs.Split("Star [stars/0]").Length - 1);
+	}
+
+	[Fact]
+	public void Job11_AchievementsPopUpOneAfterAnotherAndAreKept()
+	{
+		string dir = Save(p => { p.UnlockEndless(); p.SetTopScore(GameConfig.ENDLESS_TUTORIAL_POINTS + 1); });
+		// seed 226: throws timed (by a throwaway planner) so that within 15 s the circle ends with four dots of four colours
+		string play = "tap PanelEndless; wait 0.5; tap EndlessPlay; wait 0.5; tap Tap"
+			+ Gaps(22, 22, 22, 32, 22, 32, 22, 399, 81, 22, 22, 32, 22, 32, 22, 22, 54, 32, 22, 32, 22);
+		string o = Host.Run(dir, play + "; wait 1.4; show AchievementPopup; wait 2.3; show AchievementPopup; wait 2; show AchievementPopup", 226);
+		Assert.Equal(2, o.Split("Sound: achievement").Length - 1);
+		Assert.Contains("Title \"Mixed four\" #FFFFFF, Description \"HAVE EXACTLY 4 DOTS", Nth(o, "> show AchievementPopup", 1));
+		Assert.Contains("Title \"Quick start\" #FFFFFF, Description \"HAVE 4 COLORS", Nth(o, "> show AchievementPopup", 2));
+		Assert.Contains("show: no active object", Nth(o, "> show AchievementPopup", 3));
+		// kept: the same round again unlocks nothing, and the window shows both stars
+		o = Host.Run(dir, play + "; wait 1; tap Pause; wait 0.5; tap PauseMenu; wait 1; tap EndlessExpand; wait 1; tap AchievementsTab; wait 1; show AchievementsPage", 226);
+		Assert.DoesNotContain("Sound: achievement", o);
+		string page = Host.After(o, "> show AchievementsPage");
+		Assert.Contains("different4: Star [stars/1]", page);
+		Assert.Contains("colors4sec15: Star [stars/1]", page);
+		Assert.Equal(13, page.Split("Star [stars/0]").Length - 1);
 	}
 
 	[Fact]
