@@ -171,14 +171,9 @@ namespace UnityEngine
 		static T Get<T>(string key, T def) { object v; return Data.TryGetValue(key, out v) && v is T ? (T)v : def; }
 
 		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value ?? ""); }
 		public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
-		public static float GetFloat(string key, float defaultValue = 0f) { return Get(key, defaultValue); }
 		public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
-		public static bool HasKey(string key) { return Data.ContainsKey(key); }
-		public static void DeleteKey(string key) { if (Data.Remove(key)) Save(); }
-		public static void DeleteAll() { Data.Clear(); Save(); }
 		public static void Save()
 		{
 			JObject o = new JObject();
@@ -198,7 +193,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		static string dataPath;
-		public static string version = "1.0";
 
 		// env PERSISTENT_DATA_PATH, else ~/.dotsgame; created when first asked for
 		public static string persistentDataPath

@@ -44,7 +44,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public string sortingLayerName = "Default";
-		public int sortingOrder;
 	}
 
 	public class MeshRenderer : Renderer { }
@@ -81,7 +80,6 @@ namespace UnityEngine.UI
 {
 	public class InputField : MonoBehaviour
 	{
-		public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password, Pin, Custom }
 		public enum InputType { Standard, AutoCorrect, Password }
 		public enum CharacterValidation { None, Integer, Decimal, Alphanumeric, Name, EmailAddress }
 		public enum LineType { SingleLine, MultiLineSubmit, MultiLineNewline }

@@ -92,8 +92,6 @@ namespace UnityEngine
 			foreach (Transform c in transform.children.ToArray())
 				foreach (GameObject g in c.gameObject.Tree(includeInactive)) yield return g;
 		}
-		public T GetComponentInChildren<T>(bool includeInactive = false) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return Tree(includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray(); }
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
@@ -126,8 +124,6 @@ namespace UnityEngine
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(Type t) { return gameObject.GetComponent(t); }
 		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
-		public T GetComponentInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentInChildren<T>(includeInactive); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
 		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObject.SendMessage(methodName, value, options); }
@@ -141,7 +137,6 @@ namespace UnityEngine
 			get { return on; }
 			set { if (on != value) { on = value; if (this is MonoBehaviour) Engine.Sync((MonoBehaviour)this); } }
 		}
-		public bool isActiveAndEnabled { get { return on && gameObject.activeInHierarchy; } }
 	}
 
 	public class ScriptableObject : Object

@@ -109,22 +109,13 @@ namespace UnityEngine
 		public static implicit operator int(LayerMask m) { return m.value; }
 		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
 		public static int NameToLayer(string layerName) { return string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(names, layerName); }
-		public static string LayerToName(int layer) { return layer >= 0 && layer < names.Length ? names[layer] : ""; }
-		public static int GetMask(params string[] layerNames)
-		{
-			int m = 0;
-			foreach (string n in layerNames) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; }
-			return m;
-		}
 	}
 
 	// Orthographic camera looking down +z; Screen pixels map to world units at Screen.height / (2 * orthographicSize).
 	public class Camera : Behaviour
 	{
 		static Camera fallback;
-		public bool orthographic = true;
 		public float orthographicSize = 6.4f;
-		public float nearClipPlane = 0.3f;
 
 		public static Camera main
 		{
@@ -165,7 +156,6 @@ namespace UnityEngine
 	{
 		public static int width { get { return 720; } }
 		public static int height { get { return 1280; } }
-		public static float dpi { get { return 320f; } }
 		public static ScreenOrientation orientation = ScreenOrientation.Portrait;
 		public static int sleepTimeout = SleepTimeout.SystemSetting;
 	}

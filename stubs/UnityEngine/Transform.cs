@@ -45,7 +45,6 @@ namespace UnityEngine
 			return new Vector3(Div(v.x, ls.x), Div(v.y, ls.y), Div(v.z, ls.z));
 		}
 		public Vector3 TransformDirection(Vector3 v) { return rotation * v; }
-		public Vector3 InverseTransformDirection(Vector3 v) { return Quaternion.Inverse(rotation) * v; }
 
 		public Transform parent { get { return p; } set { SetParent(value); } }
 		public void SetParent(Transform np) { SetParent(np, true); }
@@ -67,8 +66,6 @@ namespace UnityEngine
 		}
 		public Transform root { get { return p == null ? this : p.root; } }
 		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
-		public int GetSiblingIndex() { return p == null ? 0 : p.children.IndexOf(this); }
 		public Transform Find(string n)
 		{
 			Transform t = this;
@@ -95,7 +92,6 @@ namespace UnityEngine
 			position = point + q * (position - point);
 			rotation = q * rotation;
 		}
-		public void Translate(Vector3 v, Space relativeTo = Space.Self) { position += relativeTo == Space.Self ? TransformDirection(v) : v; }
 
 		// AddComponent<RectTransform>: the object's Transform becomes a RectTransform (same pose and place).
 		internal RectTransform MakeRect()
@@ -113,6 +109,5 @@ namespace UnityEngine
 	public class RectTransform : Transform
 	{
 		public Vector2 sizeDelta;
-		public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
 	}
 }
