@@ -40,6 +40,18 @@ public static class Host
 		}
 	}
 
+	// A save folder whose first run is over, so the host opens the main menu; its player changed by change.
+	public static string Returning(Action<PlayerData> change = null)
+	{
+		string dir = NewData();
+		Run(dir, "wait 0.1");
+		if (change != null)
+		{
+			Player(dir, change);
+		}
+		return dir;
+	}
+
 	// The save of an earlier run (or a new player's), changed as the program changes it, e.g. Player(dir, p => p.UnlockEndless()).
 	public static void Player(string dir, Action<PlayerData> change)
 	{

@@ -8,9 +8,7 @@ public class JobsAchievementsTests
 	[Fact]
 	public void Job11_UnlocksAtARoundsEndPopUpOneAfterAnotherOverTheResult()
 	{
-		string dir = Host.NewData();
-		Host.Run(dir, "wait 0.1");
-		Host.Player(dir, p =>
+		string dir = Host.Returning(p =>
 		{
 			p.UnlockEndless();
 			p.SetTopScore(11);

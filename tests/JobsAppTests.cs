@@ -16,14 +16,6 @@ public class JobsAppTests
 		return Regex.Split(output, "^> ", RegexOptions.Multiline).Where(s => s.StartsWith(command + "\n")).ElementAt(n);
 	}
 
-	// A folder whose first run is over, so the host opens the main menu.
-	static string Returning()
-	{
-		string dir = Host.NewData();
-		Host.Run(dir, "wait 0.1");
-		return dir;
-	}
-
 	static void SetSaveVersion(string dir, int version)
 	{
 		string file = Path.Combine(dir, "PlayerPrefs.json");
@@ -71,7 +63,7 @@ public class JobsAppTests
 	[Fact]
 	public void BackClosesWindowsAndDialogsThenAsksToQuit()
 	{
-		string o = Host.Run(Returning(), "wait 1; tap ArcadeExpand; wait 1; back; wait 1; show ArcadeWindow; tap Settings; wait 0.5; back; wait 0.5; show Dialogs; "
+		string o = Host.Run(Host.Returning(), "wait 1; tap ArcadeExpand; wait 1; back; wait 1; show ArcadeWindow; tap Settings; wait 0.5; back; wait 0.5; show Dialogs; "
 			+ "back; wait 0.5; show Dialogs; tap No; wait 0.5; back; wait 0.5; tap Yes; wait 1; show; tap Settings");
 		Assert.Contains("Icon [icons/down]", Step(o, "show ArcadeWindow"));
 		Assert.Contains("(nothing shown)", Step(o, "show Dialogs"));
@@ -130,7 +122,7 @@ public class JobsAppTests
 	public void ButtonFeedbackTransitionsAndFps()
 	{
 		// Settings is pressed on the frame the menu hides, so the release never reaches it: it keeps its pressed sprite.
-		string o = Host.Run(Returning(), "wait 1; tap PanelArcade; show Controls; wait 0.2; show Controls; tap ArcadeExpand; wait 0.1; show ArcadeWindow; back; wait 1; "
+		string o = Host.Run(Host.Returning(), "wait 1; tap PanelArcade; show Controls; wait 0.2; show Controls; tap ArcadeExpand; wait 0.1; show ArcadeWindow; back; wait 1; "
 			+ "tap ArcadePlay; wait 0.2667; tap Settings; wait 0.1; show ScreenGameplay; wait 1; back; wait 0.5; back; wait 0.5; tap PauseMenu; wait 0.6; show ScreenMain; "
 			+ "tap PanelArcade; wait 0.5; show");
 		Assert.Matches("PanelArcade \\(button\\): Bg \\[panel_bg\\] #F[0-9A-E]", Step(o, "show Controls"));
@@ -150,7 +142,7 @@ public class JobsAppTests
 	[Fact]
 	public void MultiplayerWindowTabsAndNameInput()
 	{
-		string o = Host.Run(Returning(), "wait 1; show Multiplayer; activate Multiplayer; tap MultiplayerExpand; wait 1; show MultiplayerWindow; tap MultiplayerTab; wait 0.5; "
+		string o = Host.Run(Host.Returning(), "wait 1; show Multiplayer; activate Multiplayer; tap MultiplayerExpand; wait 1; show MultiplayerWindow; tap MultiplayerTab; wait 0.5; "
 			+ "show MultiplayerWindow; tap MultiplayerExpand; wait 1; show MultiplayerWindow; type abc; tap NameInput; type a!b; show NameInput; tap NameInput; type Jo hn!42; show NameInput");
 		Assert.Contains("no active object named Multiplayer", Step(o, "show Multiplayer"));
 		Assert.Contains("RankingTab (button) [tab_bg] #FFFFFF, Icon [icons/tab0] #FFFFFF, Label \"Ranking\"", Step(o, "show MultiplayerWindow"));

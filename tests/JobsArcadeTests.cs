@@ -12,15 +12,12 @@ public class JobsArcadeTests
 	// A save after a first run, at arcade level `level`, changed further by `more`.
 	static string Save(int level, Action<PlayerData> more = null)
 	{
-		string d = Host.NewData();
-		Host.Run(d, "wait 0.1");
-		Host.Player(d, p =>
+		return Host.Returning(p =>
 		{
 			while (p.GetCurrentLevel() < level)
 				p.IncreaseLevel();
 			more?.Invoke(p);
 		});
-		return d;
 	}
 
 	// The outputs of the script's shows, in order (index 1 is the first).

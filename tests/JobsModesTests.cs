@@ -6,15 +6,6 @@ using Xunit;
 [Collection("Engine")]
 public class JobsModesTests
 {
-	// A save folder after a first run, with the player changed as the program would.
-	static string Save(Action<PlayerData> change)
-	{
-		string dir = Host.NewData();
-		Host.Run(dir, "wait 0.1");
-		Host.Player(dir, change);
-		return dir;
-	}
-
 	// Taps on the game's tap area after each wait (found by trying waits; the seed fixes the frames).
 	static string Taps(params double[] waits)
 	{
@@ -48,7 +39,7 @@ public class JobsModesTests
 	[Fact]
 	public void Job7_BonusPlaysTheCurrentLevelAdvancesAndStopsAtBorders()
 	{
-		string dir = Save(p => { while (p.GetBonusLevel(0) < 5) p.IncreaseBonusLevel(0); });
+		string dir = Host.Returning(p => { while (p.GetBonusLevel(0) < 5) p.IncreaseBonusLevel(0); });
 		string o = Host.Run(dir, "tap PanelBonus; wait 0.5; show Bonus; tap BonusPlay" + Taps(3.83, 4.27, 3.4, 0.93, 2.1)
 			+ "; wait 4; show ScreenResult; tap ResultPlay; wait 1; show Bonus; tap BonusPlay; wait 1; show BonusWindow; tap Bonus7; wait 0.5; show TextDialog");
 		string page = Nth(o, "> show Bonus\n", 1);
@@ -67,7 +58,7 @@ public class JobsModesTests
 		Assert.Contains("Title \"Level locked\"", Nth(o, "> show TextDialog", 1));
 
 		// the last bonus level: a win keeps progress at 70
-		dir = Save(p => { while (p.GetCurrentLevel() < 100) p.IncreaseLevel(); while (p.GetBonusLevel(0) < 70) p.IncreaseBonusLevel(0); });
+		dir = Host.Returning(p => { while (p.GetCurrentLevel() < 100) p.IncreaseLevel(); while (p.GetBonusLevel(0) < 70) p.IncreaseBonusLevel(0); });
 		o = Host.Run(dir, "tap PanelBonus; wait 0.5; tap BonusPlay" + Taps(0.54, 2.7, 1.64, 0.77, 1.16, 1.2, 1.0, 0.7) + "; wait 4; tap ResultMenu; wait 1; show Bonus");
 		Assert.Contains("Sound: win", o);
 		Assert.Contains("LevelName \"Summit\" #FFFFFF, Progress \"70/70\"", Host.After(o, "> show Bonus"));
@@ -76,7 +67,7 @@ public class JobsModesTests
 	[Fact]
 	public void Job8_EndlessUnlocksWithTheWinThatReachesItsLevel()
 	{
-		string dir = Save(p => { while (p.GetCurrentLevel() < GameConfig.ENDLESS_UNLOCK_LEVEL - 1) p.IncreaseLevel(); });
+		string dir = Host.Returning(p => { while (p.GetCurrentLevel() < GameConfig.ENDLESS_UNLOCK_LEVEL - 1) p.IncreaseLevel(); });
 		string o = Host.Run(dir, "tap PanelEndless; wait 0.5; show Endless; tap EndlessPlay; wait 0.5; show TextDialog; tap TextOk; wait 0.5; tap PanelArcade; wait 0.5; tap ArcadePlay"
 			+ Taps(0.95, 3.66, 3.1, 1.65, 5.19) + "; wait 4; tap ResultMenu; wait 1; show Controls; tap PanelEndless; wait 0.5; show Endless; wait 1.5; show Endless; show Controls; tap EndlessPlay; wait 1; show Hud");
 		Assert.Contains("EndlessPlay (button) [play_icon_bg/2] #FFFFFF, Icon [icons/19]", Nth(o, "> show Endless\n", 1));
@@ -96,7 +87,7 @@ public class JobsModesTests
 	[Fact]
 	public void Job9_EndlessThrowsJoinsRainbowAndScoreUntilAHit()
 	{
-		string dir = Save(p => p.UnlockEndless());
+		string dir = Host.Returning(p => p.UnlockEndless());
 		string o = Host.Run(dir, "tap PanelEndless; wait 0.5; tap EndlessPlay; wait 1.5; tap TextOk; wait 0.5; show Dot19" + Repeat("; tap Tap; wait 0.5", 2)
 			+ "; show Hud; tap Tap; wait 0.5; show Hud" + Repeat("; tap Tap; wait 0.5", 15) + "; show Hud; tap Tap; wait 0.5; show Hud; show Dot19; tap Tap; tap Tap; wait 3; show ScreenResult");
 		Assert.Contains("Score \"2\"", Nth(o, "> show Hud", 1));
@@ -119,7 +110,7 @@ public class JobsModesTests
 	[Fact]
 	public void Job10_EndlessWindowPlacesThePlayerAndShowsStars()
 	{
-		string dir = Save(p => { p.UnlockEndless(); p.SetTopScore(260); });
+		string dir = Host.Returning(p => { p.UnlockEndless(); p.SetTopScore(260); });
 		// a round lost with one dot on the circle unlocks "gameover"
 		string o = Host.Run(dir, "tap PanelEndless; wait 0.5; tap EndlessPlay; wait 1; tap Tap; tap Tap; wait 3; tap ResultMenu; wait 1; tap EndlessExpand; wait 1; show EndlessWindow; tap AchievementsTab; wait 1; show EndlessWindow");
 		string board = Nth(o, "> show EndlessWindow", 1);
@@ -135,7 +126,7 @@ public class JobsModesTests
 	[Fact]
 	public void Job11_AchievementsPopUpOneAfterAnotherAndAreKept()
 	{
-		string dir = Save(p => { p.UnlockEndless(); p.SetTopScore(GameConfig.ENDLESS_TUTORIAL_POINTS + 1); });
+		string dir = Host.Returning(p => { p.UnlockEndless(); p.SetTopScore(GameConfig.ENDLESS_TUTORIAL_POINTS + 1); });
 		// seed 226: throws timed (by a throwaway planner) so that within 15 s the circle ends with four dots of four colours
 		string play = "tap PanelEndless; wait 0.5; tap EndlessPlay; wait 0.5; tap Tap"
 			+ Gaps(22, 22, 22, 32, 22, 32, 22, 399, 81, 22, 22, 32, 22, 32, 22, 22, 54, 32, 22, 32, 22);
