@@ -64,37 +64,38 @@ static class Program
 					Console.WriteLine("tap: button " + arg + " is off screen");
 					return;
 				}
-				Engine.PressMouse(Camera.main.WorldToScreenPoint(b.transform.position));
-				Frame(1);
-				Engine.ReleaseMouse();
-				if (b.activeInHierarchy) b.GetComponent<tk2dUIItem>().SimulateClick();
-				Frame(1);
+				Drag(b, Vector3.zero);
+				break;
+			case "drag":
+				string[] a = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+				float dx = 0, dy = 0;
+				GameObject d = a.Length == 3 && Number(a[1], out dx) && Number(a[2], out dy)
+					? Engine.Objects.FirstOrDefault(g => g.name == a[0] && g.activeInHierarchy) : null;
+				if (d == null)
+				{
+					Console.WriteLine(a.Length == 3 ? "drag: no active object named " + a[0] : "drag: NAME DX DY expected");
+					return;
+				}
+				Drag(d, new Vector3(dx, dy, 0));
 				break;
 			case "back":
 				Engine.PressKey(KeyCode.Escape);
 				Frame(1);
 				break;
 			case "swipe":
-				if (arg != "left" && arg != "right")
+				string[] w = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+				float dist = 3;
+				if (w.Length == 0 || (w[0] != "left" && w[0] != "right") || (w.Length > 1 && !Number(w[1], out dist)))
 				{
-					Console.WriteLine("swipe: left or right");
+					Console.WriteLine("swipe: left or right, and a distance in world units (3 if none)");
 					return;
 				}
-				// 3 world units (300 px) over 6 frames; "left" moves the finger left
-				Vector3 p = new Vector3(360, 640, 0);
-				Engine.PressMouse(p);
-				Frame(1);
-				for (int i = 1; i <= 6; i++)
-				{
-					Engine.MoveMouse(p + new Vector3((arg == "left" ? -50 : 50) * i, 0, 0));
-					Frame(1);
-				}
-				Engine.ReleaseMouse();
-				Frame(1);
+				// from the screen's centre; "left" moves the finger left
+				Drag(null, new Vector3(w[0] == "left" ? -dist : dist, 0, 0));
 				break;
 			case "wait":
 				float t;
-				if (!float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out t))
+				if (!Number(arg, out t))
 				{
 					Console.WriteLine("wait: seconds expected");
 					return;
@@ -129,9 +130,33 @@ static class Program
 				quit = true;
 				break;
 			default:
-				Console.WriteLine("unknown command " + cmd + " (tap, back, swipe, wait, show, pause, resume, type, activate, quit)");
+				Console.WriteLine("unknown command " + cmd + " (tap, drag, back, swipe, wait, show, pause, resume, type, activate, quit)");
 				break;
 		}
+	}
+
+	static bool Number(string s, out float f)
+	{
+		return float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out f);
+	}
+
+	// A finger pressed on the object (or the screen's centre), moved by the given world units over 6 frames and
+	// released: a button's OnDown comes at the press and its OnUp at the release, with its click when it did not move.
+	static void Drag(GameObject o, Vector3 by)
+	{
+		Vector3 p = o == null ? new Vector3(360, 640, 0) : Camera.main.WorldToScreenPoint(o.transform.position);
+		tk2dUIItem b = o == null ? null : o.GetComponent<tk2dUIItem>();
+		Engine.PressMouse(p);
+		if (b != null) b.Press();
+		Frame(1);
+		for (int i = 1; i <= 6 && by != Vector3.zero; i++)
+		{
+			Engine.MoveMouse(p + by * (100f * i / 6));
+			Frame(1);
+		}
+		Engine.ReleaseMouse();
+		if (b != null && b.gameObject.activeInHierarchy) b.Release(by == Vector3.zero);
+		Frame(1);
 	}
 
 	// Every active object under NAME (or every root) that shows something: its text or sprite and colour; buttons

@@ -1,5 +1,5 @@
-// Stand-in for 2D Toolkit's UI items (tk2dUIItem, tk2dUIScrollableArea): a button the host clicks, and a scroll
-// area whose new Value is sent to its target.
+// Stand-in for 2D Toolkit's UI items (tk2dUIItem, tk2dUIScrollableArea): a button the host presses and releases, and
+// a scroll area that a vertical drag on it scrolls, whose new Value is sent to its target.
 using System;
 using UnityEngine;
 
@@ -10,11 +10,17 @@ public class tk2dUIItem : MonoBehaviour
 	public event Action OnDown, OnUp, OnClick;
 	public event Action<tk2dUIItem> OnClickUIItem;
 
-	// A finger's press and release on the item.
-	public void SimulateClick()
+	// A finger's press on the item.
+	public void Press()
 	{
 		if (OnDown != null) OnDown();
+	}
+
+	// The finger's release; a click when it is released on the item without a drag.
+	public void Release(bool click)
+	{
 		if (OnUp != null) OnUp();
+		if (!click) return;
 		if (OnClick != null) OnClick();
 		if (OnClickUIItem != null) OnClickUIItem(this);
 		if (sendMessageTarget != null && !string.IsNullOrEmpty(SendMessageOnClickMethodName))
@@ -29,9 +35,31 @@ public class tk2dUIScrollableArea : MonoBehaviour
 	public GameObject SendMessageTarget;
 	public string SendMessageOnScrollMethodName = "";
 	public float ContentLength;
-	float value;
+	public float VisibleAreaLength;
+	public GameObject contentContainer;
+	float value, dragStartY, dragStartValue;
+	bool dragging;
 
-	// 0 (start) to 1 (end); a changed value sends SendMessageOnScrollMethodName (e.g. a page's OnScrollValueChanged).
+	// A press in view (from the area's top down VisibleAreaLength, within the screen's width of it) starts a drag;
+	// the content then follows the finger up and down.
+	void Update()
+	{
+		Vector3 p = Camera.main.ScreenToWorldPoint(Input.mousePosition), top = transform.position;
+		if (Input.GetMouseButtonDown(0))
+		{
+			dragging = Math.Abs(p.x - top.x) <= 3.6f && p.y <= top.y && p.y >= top.y - VisibleAreaLength;
+			dragStartY = p.y;
+			dragStartValue = value;
+		}
+		if (dragging && Input.GetMouseButton(0) && ContentLength > VisibleAreaLength)
+		{
+			Value = dragStartValue + (p.y - dragStartY) / (ContentLength - VisibleAreaLength);
+		}
+		if (Input.GetMouseButtonUp(0)) dragging = false;
+	}
+
+	// 0 (start) to 1 (end): the content is raised by that share of ContentLength less the length in view. A changed
+	// value sends SendMessageOnScrollMethodName (e.g. a page's OnScrollValueChanged).
 	public float Value
 	{
 		get { return value; }
@@ -41,6 +69,8 @@ public class tk2dUIScrollableArea : MonoBehaviour
 			if (v != this.value)
 			{
 				this.value = v;
+				Vector3 c = contentContainer.transform.localPosition;
+				contentContainer.transform.localPosition = new Vector3(c.x, v * Math.Max(0f, ContentLength - VisibleAreaLength), c.z);
 				if (SendMessageTarget != null && !string.IsNullOrEmpty(SendMessageOnScrollMethodName))
 				{
 					SendMessageTarget.SendMessage(SendMessageOnScrollMethodName);
