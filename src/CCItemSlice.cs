@@ -17,11 +17,11 @@ public class CCItemSlice : CircleColorsItem
     public override int GetCurrentColor(float diff) 
     {
         float crr = (transform.eulerAngles.z + diff);
-        if (crr > 360f)
+        if (crr >= 360f)
             crr -= 360f;
 
         // Integer division sets the slice width. Example: 5 colours give 72, so 150 degrees is
-        // index 2. An angle of exactly 360 would index past the end.
+        // index 2.
         int idx = (int)(crr / (360 / colors.Count));
         return colors[idx];
     }

@@ -14,8 +14,7 @@ public class CircleDecorsController : MonoBehaviour
         // Hide all first so sprites left over from a larger earlier decor list do not stay
         // visible.
         DisableSprites();
-        // More decors than sprites would index past the array.
-        for (int i = 0; i < decors.Count; i++)
+        for (int i = 0; i < decors.Count && i < sprites.Length; i++)
         {
             sprites[i].gameObject.SetActive(true);
             sprites[i].SetSprite(decors[i].spriteName);

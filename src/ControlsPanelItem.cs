@@ -65,6 +65,7 @@ public class ControlsPanelItem : MonoBehaviour
         if(active)
         {
             isNotification = true;
+            DOTween.Kill(sprNotification, false);
             sprNotification.gameObject.SetActive(true);
             sprNotification.scale = Vector3.zero;
             sprNotification.DOScale(Vector3.one, 0.15f).SetEase(Ease.OutBack);

@@ -34,7 +34,7 @@ public class EndlessController : GameplayController
         throwGenerator.Init(isTutorial);
 
         // Start colors must exist before this call, so throwGenerator.Init has to run first.
-        throwController.InitEndless(dotsPool.GetDots(dotsPool.Dots.Count), throwGenerator.StartColors, false);
+        throwController.InitEndless(dotsPool.GetDots(dotsPool.Dots.Count - lvl.circle.dots.Count), throwGenerator.StartColors, false);
         circle.Init(lvl.circle, dotsPool.GetDots(lvl.circle.dots.Count));
         obstacleController.Init(lvl.circle.obstacles);
         obstacleCircleController.Init(lvl.circleObstacles, lvl.circle.changeRotationOnThrow);
@@ -103,6 +103,7 @@ public class EndlessController : GameplayController
     protected override void SetGameOver(GameOverType overType)
     {
         SetMove(false);
+        inputEnabled = false;
         achievements.CheckNumOfPlays();
         achievements.CheckGameOver(circle.CircleDots.Count);
         StartCoroutine(OverCoroutine(overType));

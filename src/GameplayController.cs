@@ -36,6 +36,7 @@ public abstract class GameplayController : MonoBehaviour
     protected bool                      bInputEnabled;  
     protected CircleRotationHelper      circleRotation;
     protected bool                      isTutorial;
+    private Coroutine                   moveCoroutine;
   
 
     private void Awake()
@@ -108,10 +109,11 @@ public abstract class GameplayController : MonoBehaviour
     public void SetMove(bool val, float delay = 0.0f)
     {
         // With a delay the change happens later through a coroutine; otherwise the effect is
-        // immediate.
+        // immediate. Either way a change still waiting from an earlier call is dropped.
+        if(moveCoroutine != null) StopCoroutine(moveCoroutine);
         if(delay > 0.0f)
         {
-            StartCoroutine(SetMoveCoroutine(val, delay));
+            moveCoroutine = StartCoroutine(SetMoveCoroutine(val, delay));
         }
         else
         {

@@ -17,6 +17,7 @@ public class HorizontalAchievementsItem : HorizontalScrollItem
 
         OnScrollValueChanged();
 
+        StopAllCoroutines();
         StartCoroutine(Show());
 
         // Runs after StartCoroutine, but the coroutine's first step waits for end of frame, so
@@ -41,6 +42,7 @@ public class HorizontalAchievementsItem : HorizontalScrollItem
     public override void HideAnim()
     {
         base.HideAnim();
+        StopAllCoroutines();
 
         for (int i = items.Length - 1; i >= 0; i--)
         {

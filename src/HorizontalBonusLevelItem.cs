@@ -141,6 +141,7 @@ public class HorizontalBonusLevelItem : HorizontalScrollItem
     public override void HideAnim()
     {
         base.HideAnim();
+        textLength = 0;
         for (int i = levels.Length - 1; i >= 0; i--)
         {
             levels[i].Hide(0f);

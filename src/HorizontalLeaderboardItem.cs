@@ -60,6 +60,7 @@ public class HorizontalLeaderboardItem : HorizontalScrollItem
 
         OnScrollValueChanged();
 
+        StopAllCoroutines();
         StartCoroutine(Show());
 
         for (int i = 0; i < items.Length; i++)
@@ -106,6 +107,7 @@ public class HorizontalLeaderboardItem : HorizontalScrollItem
     public override void HideAnim()
     {
         base.HideAnim();
+        StopAllCoroutines();
 
         for (int i = items.Length - 1; i >= 0;  i--)
         {

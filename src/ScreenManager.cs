@@ -37,10 +37,11 @@ public class ScreenManager : MonoBehaviour
 
     private void Awake()
     {
-        // A second instance destroys its own object, yet Instance is still set to it below.
+        // A second instance destroys its own object and leaves Instance to the first.
         if (Instance != null && Instance != this)
         {
             DestroyImmediate(gameObject);
+            return;
         }
         Instance = this;
     }

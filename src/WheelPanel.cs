@@ -73,6 +73,7 @@ public class WheelPanel : MonoBehaviour {
 
 	public void OnClick(){
 		isClicked = true;
+		diff = 0;
 		startX = Camera.main.ScreenToWorldPoint (Input.mousePosition).x;
 	}
 

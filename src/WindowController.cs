@@ -37,6 +37,7 @@ public abstract class WindowController : MonoBehaviour {
 	private string imgIconOpen;
 
 	protected State currState;
+	private bool animating;
 
 
 
@@ -58,10 +59,15 @@ public abstract class WindowController : MonoBehaviour {
 
 	/// <summary>
 	/// currState changes at once even when animOut starts a coroutine, so CurrentState reports the
-	/// target state during the animation.
+	/// target state during the animation. An animated change is ignored while another one runs.
 	/// </summary>
 	public void SetState(State s, bool animOut = false)
 	{
+		if (animOut && animating)
+		{
+			return;
+		}
+		animating = animOut;
 		currState = s;
 		if (currState == State.Closed)
 		{
@@ -115,6 +121,7 @@ public abstract class WindowController : MonoBehaviour {
 		sprButtonIcon.SetSprite(imgIconClosed);
 		yield return  StartCoroutine(goClosedState.Show());
 		sprBlocker.gameObject.SetActive(false);
+		animating = false;
 	}
 
 	IEnumerator AnimToOpen(){
@@ -133,6 +140,7 @@ public abstract class WindowController : MonoBehaviour {
 		InitStateData(currState);
 		sprButtonIcon.SetSprite(imgIconOpen);
 		yield return StartCoroutine(goOpenedState.Show());
+		animating = false;
 		
 	}
 

@@ -108,8 +108,9 @@ public class JobsArcadeTests
 	[Fact]
 	public void Job5_ArcadeMapShowsStagesByWheel_OpenLevelPlays_LockedOneShowsDialog()
 	{
-		// At level 62 the map opens on stage 2; Prev shows stage 1 (all done), Next twice stage 3 (all locked).
-		string[] s = Shows(Save(62), "wait 1; tap ArcadeExpand; wait 1; show StagePages; tap StagePrev; wait 1; show StagePages; tap StageNext; wait 1; "
+		// At level 62 the map opens on stage 2 (a second tap while it opens is ignored); Prev shows stage 1 (all done),
+		// Next twice stage 3 (all locked).
+		string[] s = Shows(Save(62), "wait 1; tap ArcadeExpand; tap ArcadeExpand; wait 1; show StagePages; tap StagePrev; wait 1; show StagePages; tap StageNext; wait 1; "
 			+ "tap StageNext; wait 1; show StagePages; tap Level1b; wait 1; show Dialogs; tap TextOk; wait 0.5; tap ArcadeExpand; wait 1; show ArcadeWindow; "
 			+ "tap ArcadeExpand; wait 1; tap StagePrev; wait 1; tap Level5b; wait 1.5; show ScreenGameplay");
 		Assert.Contains("Level1 (button): Bg [level_buttons/1] #FFFFFF, Number \"1\"", s[1]);
