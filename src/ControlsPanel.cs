@@ -55,7 +55,7 @@ public class ControlsPanel : MonoBehaviour
     /// Runs the same path as a click, so it also switches the sub screen; selecting the tab that is
     /// already active does nothing.
     /// </summary>
-    public void ChaneAnim(SubScreenController.Item item)
+    public void ChangeAnim(SubScreenController.Item item)
     {
         switch (item)
         {

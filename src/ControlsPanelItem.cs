@@ -60,7 +60,7 @@ public class ControlsPanelItem : MonoBehaviour
     /// <summary>
     /// Showing pops the badge in over 0.15 s, then pulses it between 1 and 1.2 scale forever.
     /// </summary>
-    public void SetNotifiaction(bool active)
+    public void SetNotification(bool active)
     {
         if(active)
         {

@@ -88,7 +88,7 @@ public static class DataController
 		Write(PLAYER_FILE, PlayerData);
 	}
 
-	public static void LoadAnalyics()
+	public static void LoadAnalytics()
 	{
 		AnalyticsData = Read<AnalyticsData>(ANALYTICS_FILE) ?? new AnalyticsData();
 	}

@@ -106,7 +106,7 @@ public class ScenesManager : MonoBehaviour
 			DataController.LoadPlayer ();
 		}
 		if (DataController.AnalyticsData == null) {
-			DataController.LoadAnalyics ();
+			DataController.LoadAnalytics ();
 		}
 
 		if (DataController.Tutorials == null) {

@@ -19,7 +19,7 @@ public abstract class SubScreen : MonoBehaviour
     {
         if (controlItem.IsNotification)
         {
-            controlItem.SetNotifiaction(false);
+            controlItem.SetNotification(false);
         }
     }
 

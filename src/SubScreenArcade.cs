@@ -10,7 +10,7 @@ public class SubScreenArcade : SubScreen
 
     public override void InitNotification()
     {
-        controlItem.SetNotifiaction(false);
+        controlItem.SetNotification(false);
     }
 
     public override void OnBackPressed()

@@ -79,12 +79,12 @@ public class SubScreenBonus : SubScreen
         // The badge shows once after bonus play is unlocked again, then the flag is cleared.
         if (isPlayable && PlayerPrefs.GetInt(Keys.KEY_NOT_BONUS) == 1)
         {
-            controlItem.SetNotifiaction(true);
+            controlItem.SetNotification(true);
             PlayerPrefs.SetInt(Keys.KEY_NOT_BONUS, 0);
         }
         else
         {
-            controlItem.SetNotifiaction(false);
+            controlItem.SetNotification(false);
         }
     }
 

@@ -111,7 +111,7 @@ public class SubScreenController : MonoBehaviour
 		scrEndless.transform.DOLocalMoveX(scrEndless.transform.localPosition.x - activeScreenPos, 0.2f);
 		scrBonus.transform.DOLocalMoveX(scrBonus.transform.localPosition.x - activeScreenPos, 0.2f);
 	
-		controlsPanel.ChaneAnim(target);
+		controlsPanel.ChangeAnim(target);
 
 		// OnSetActive fires only on a real change; snapping back to the same screen after a short
 		// drag must not rerun it.

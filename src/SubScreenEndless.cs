@@ -95,11 +95,11 @@ public class SubScreenEndless : SubScreen
 	{
 		if (PlayerPrefs.GetInt(Keys.KEY_ENDLESSANIM, 0) == 1)
 		{
-			controlItem.SetNotifiaction(true);
+			controlItem.SetNotification(true);
 		}
 		else
 		{
-			controlItem.SetNotifiaction(false);
+			controlItem.SetNotification(false);
 		}
 	}
 

@@ -104,7 +104,7 @@ public class DataTests
 	{
 		TestUtil.Clear();
 		DataController.LoadPlayer();
-		DataController.LoadAnalyics();
+		DataController.LoadAnalytics();
 		AnalyticsData a = DataController.AnalyticsData;
 		a.IncreaseSession();
 		a.IncreaseSession();
@@ -128,7 +128,7 @@ public class DataTests
 		p.SetRemoveAds();
 
 		DataController.LoadPlayer();
-		DataController.LoadAnalyics();
+		DataController.LoadAnalytics();
 		LanguageManager.Instance.ChangeLanguage("en");
 		Assert.NotSame(p, DataController.PlayerData);
 		Assert.NotSame(a, DataController.AnalyticsData);
