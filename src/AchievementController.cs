@@ -104,24 +104,24 @@ public class AchievementController : MonoBehaviour
 	/// </summary>
 	int GetColorsCount(List<GameDot> dots)
 	{
-		HashSet<int> hs = new HashSet<int>();
+		HashSet<int> colors = new HashSet<int>();
 		foreach (var dot in dots) {
 			if (!dot.ColorType.Equals(ColorsController.RAINBOW)) {
-				hs.Add (dot.ColorType);
+				colors.Add (dot.ColorType);
 			}
 		}
-		return hs.Count;
+		return colors.Count;
 	}
 
 	bool CheckColorCount(int color, int count, List<GameDot> dots)
 	{
-		int num = 0;
+		int matches = 0;
 		foreach (var dot in dots) {
 			if (dot.ColorType == color) {
-				num++;
+				matches++;
 			}
 		}
-		if (num >= count) {
+		if (matches >= count) {
 			return true;
 		}
 		return false;

@@ -214,12 +214,12 @@ public class CircleControl : MonoBehaviour
 
 		int idxCheck;
 		bool bStop = false;
-		int i1 = 1;
+		int step = 1;
 		// Walks one way from the target while colours match; visited flags stop the walk when it
 		// wraps all the way round.
 		while (!bStop)
 		{
-			idxCheck = idx + i1;
+			idxCheck = idx + step;
 			if (idxCheck >= circleDots.Count)
 			{
 				idxCheck -= circleDots.Count;
@@ -228,7 +228,7 @@ public class CircleControl : MonoBehaviour
 			{
 				circleDots[idxCheck].connectDirection = Vector3.back;
 				toConnect.Add(circleDots[idxCheck]);
-				i1++;				
+				step++;				
 				// Colour -2 matches anything but takes only one neighbour on each side.
 				if (targetDot.ColorType == -2)
 					bStop = true;
@@ -240,10 +240,10 @@ public class CircleControl : MonoBehaviour
 		}
 
 		bStop = false;
-		i1 = 1;
+		step = 1;
 		while (!bStop)
 		{
-			idxCheck = idx - i1;
+			idxCheck = idx - step;
 			if (idxCheck < 0)
 			{
 				idxCheck += circleDots.Count;
@@ -252,7 +252,7 @@ public class CircleControl : MonoBehaviour
 			{
 				circleDots[idxCheck].connectDirection = Vector3.forward;
 				toConnect.Add(circleDots[idxCheck]);
-				i1++;				
+				step++;				
 				if (targetDot.ColorType == -2)
 					bStop = true;
 			}

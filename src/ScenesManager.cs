@@ -14,7 +14,7 @@ public class ScenesManager : MonoBehaviour
 		MultiplayerBot
 	}
 
-	long pauseTimeMillis;
+	long pauseTimeTicks;
 
 	public int ExtraSceneData{
 		get{ return extraSceneData; }
@@ -25,7 +25,7 @@ public class ScenesManager : MonoBehaviour
 	/// </summary>
 	public ScenesManager()
 	{
-		pauseTimeMillis = System.DateTime.MinValue.Ticks;
+		pauseTimeTicks = System.DateTime.MinValue.Ticks;
 	}
 
 	/// <summary>
@@ -62,7 +62,7 @@ public class ScenesManager : MonoBehaviour
 	void OnApplicationPause(bool pauseStatus) {
 		if (pauseStatus) {
 			SoundManager.Instance.StopMusicInstant ();
-			pauseTimeMillis = System.DateTime.Now.Ticks;
+			pauseTimeTicks = System.DateTime.Now.Ticks;
 		} else {
 			// Unpaused:
 		}

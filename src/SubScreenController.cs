@@ -39,8 +39,8 @@ public class SubScreenController : MonoBehaviour
 		// ScreenToWorldPoint of the top-right screen corner gives the half-width in world units
 		// when the camera is centred, so doubling it yields one full screen width as the spacing
 		// between sub-screens.
-		Vector3 screenSizeMin = Camera.main.ScreenToWorldPoint(new Vector3(UnityEngine.Screen.width, UnityEngine.Screen.height, 0));
-		subscrOffX = screenSizeMin.x * 2f;
+		Vector3 screenTopRight = Camera.main.ScreenToWorldPoint(new Vector3(UnityEngine.Screen.width, UnityEngine.Screen.height, 0));
+		subscrOffX = screenTopRight.x * 2f;
 	}
 
 	public void Init(Item active, ScreenManager manager)

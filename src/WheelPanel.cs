@@ -27,27 +27,27 @@ public class WheelPanel : MonoBehaviour {
 
 		items [0].Init (this.currStage, 0);
 
-		int ar = currStage;
-		int skipped = 1;
+		int stage = currStage;
+		int itemIdx = 1;
 
 		for (int i = 1; i < 4; i++) {
-			ar--;
-			if(ar == 0){
-				ar = totalStages;
+			stage--;
+			if(stage == 0){
+				stage = totalStages;
 			}
-			items [skipped].Init (ar, i * 45);
-			skipped++;
+			items [itemIdx].Init (stage, i * 45);
+			itemIdx++;
 		}
 
-		ar = currStage;
+		stage = currStage;
 
 		for (int i = 1; i < 4; i++) {
-			ar++;
-			if(ar > totalStages){
-				ar = 1;
+			stage++;
+			if(stage > totalStages){
+				stage = 1;
 			}
-			items [skipped].Init (ar, i * -45);
-			skipped++;
+			items [itemIdx].Init (stage, i * -45);
+			itemIdx++;
 		}
 	}
 
