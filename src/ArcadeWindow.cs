@@ -34,8 +34,8 @@ public class ArcadeWindow : WindowController
         {
             // обновить данные
             textStage.textObject.text = LanguageManager.Instance.GetTextValue("Map.Stage") + " " + LevelHelper.GetLevelEpisode(DataController.PlayerData.GetCurrentLevel());
-            // Progress is shown against a fixed 60 levels per episode.
-            textProgress.text = LevelHelper.GetNumberInEpisode(DataController.PlayerData.GetCurrentLevel()) + "/60";
+            // Progress is shown against a fixed number of levels per episode.
+            textProgress.text = LevelHelper.GetNumberInEpisode(DataController.PlayerData.GetCurrentLevel()) + "/" + LevelHelper.LEVELS_IN_EPISODE;
         }
         else
         {

@@ -123,7 +123,7 @@ public class CircleColorsControl : MonoBehaviour
     {
         if (activeItemTop != null)
         {
-            if (activeItemTop.GetCurrentColor(diff) != -1)
+            if (activeItemTop.GetCurrentColor(diff) != ColorsController.NONE)
             {
                 return activeItemTop.GetCurrentColor(diff);
             }
@@ -142,7 +142,7 @@ public class CircleColorsControl : MonoBehaviour
     {
         if (activeItemTop != null)
         {
-            if (activeItemTop.GetColorByAngle(angle) != -1)
+            if (activeItemTop.GetColorByAngle(angle) != ColorsController.NONE)
             {
                 return activeItemTop.GetColorByAngle(angle);
             }

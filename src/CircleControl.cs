@@ -65,7 +65,7 @@ public class CircleControl : MonoBehaviour
 
 			if (!circleDef.matchStartDotsColor)
 			{
-				startDots[i].Init(0, true, string.Empty, circleDef.dots[i]);
+				startDots[i].Init(ColorsController.ID_STANDARD, true, string.Empty, circleDef.dots[i]);
 			}
 			else
 			{
@@ -229,8 +229,8 @@ public class CircleControl : MonoBehaviour
 				circleDots[idxCheck].connectDirection = Vector3.back;
 				toConnect.Add(circleDots[idxCheck]);
 				step++;				
-				// Colour -2 matches anything but takes only one neighbour on each side.
-				if (targetDot.ColorType == -2)
+				// A rainbow target matches anything but takes only one neighbour on each side.
+				if (targetDot.ColorType == ColorsController.RAINBOW)
 					bStop = true;
 			}
 			else
@@ -253,7 +253,7 @@ public class CircleControl : MonoBehaviour
 				circleDots[idxCheck].connectDirection = Vector3.forward;
 				toConnect.Add(circleDots[idxCheck]);
 				step++;				
-				if (targetDot.ColorType == -2)
+				if (targetDot.ColorType == ColorsController.RAINBOW)
 					bStop = true;
 			}
 			else
@@ -269,9 +269,9 @@ public class CircleControl : MonoBehaviour
 			{
 				toConnect[i].StartToRotateToTarget(i, targetDot.Degrees, rotationParent.transform, player2);               
 			}
-			if (targetDot.ColorType == -2)
+			if (targetDot.ColorType == ColorsController.RAINBOW)
 			{
-				// For -2 the chosen colour is that of the matched dot with the smallest
+				// For a rainbow target the chosen colour is that of the matched dot with the smallest
 				// DegreesDiff, which is only known after StartToRotateToTarget.
 				float minDiff = float.MaxValue;
 				int minIndex = 0;
@@ -298,7 +298,7 @@ public class CircleControl : MonoBehaviour
 	/// </summary>
 	bool CheckDotColor(int idx, int color)
 	{
-		if (color == -2 && !circleDots[idx].IsChecked)
+		if (color == ColorsController.RAINBOW && !circleDots[idx].IsChecked)
 		{
 			circleDots[idx].IsChecked = true;
 			return true;

@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Produces throw colors: the palette grows by one color at throw indices 20, 40, 60 and 80, and
-/// one rainbow dot (-2) appears at a random index in each block of 15.
+/// one rainbow dot appears at a random index in each block of 15.
 /// </summary>
 public class EndlessThrowGenerator
 {   
@@ -44,11 +44,11 @@ public class EndlessThrowGenerator
         int idx = 0;
         if (isTutorial)
         {
-            // Tutorial rounds open with three dots of color 2; generation then resumes from index
+            // Tutorial rounds open with three green dots; generation then resumes from index
             // 3.
             for (int i = 0; i < 3; i++)
             {
-                ret.Add(2);
+                ret.Add(ColorsController.ID_GREEN);
                 currGenIdx++;
             }
             idx = 3;
@@ -80,7 +80,7 @@ public class EndlessThrowGenerator
 
         if (idx == currRainbowIdx)
         {
-            return -2;
+            return ColorsController.RAINBOW;
         }
         else
         {

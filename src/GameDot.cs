@@ -194,8 +194,8 @@ public class GameDot : MonoBehaviour
 
     void SetColor()
     {
-        // -2 marks the rainbow dot; any other value is tinted from the game colours.
-        if (colorType != -2)
+        // The rainbow dot has its own sprite; any other value is tinted from the game colours.
+        if (colorType != ColorsController.RAINBOW)
         {
             imgDot.SetSprite("dots_white");
             imgDot.color=DataController.GameColors.GetColorByName(colorType);
@@ -209,7 +209,7 @@ public class GameDot : MonoBehaviour
                 textNumber.color = Color.white;
             }
         }
-        else if (colorType == -2)
+        else if (colorType == ColorsController.RAINBOW)
         {
             imgDot.SetSprite("dots_colors");
             imgDot.color = Color.white;
@@ -219,7 +219,7 @@ public class GameDot : MonoBehaviour
 
     public void ChangeRainbowTo(int newColor)
     {
-        if (ColorType == -2)
+        if (ColorType == ColorsController.RAINBOW)
         {
             colorType = newColor;
             SetColor();

@@ -125,7 +125,7 @@ public class LevelButtonItem : MonoBehaviour {
 		if (bonusPath == string.Empty) {
 			// Levels are numbered across stages in blocks of 60, e.g. stage 3, number 5 gives (3 -
 			// 1) * 60 + 5 = 125.
-			int totalLevel = (this.stage - 1) * 60 + this.number;
+			int totalLevel = (this.stage - 1) * LevelHelper.LEVELS_IN_EPISODE + this.number;
 			if (currState == State.Locked) {
 				ScreenManager.Instance.dialogController.ShowText(null, BaseDialog.ResultState.Negative, SmartLocalization.LanguageManager.Instance.GetTextValue("Dialog.LevelLocked.Title"), 
 					SmartLocalization.LanguageManager.Instance.GetTextValue("Dialog.LevelLocked.Message"), false);

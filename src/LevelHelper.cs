@@ -5,7 +5,7 @@ using System.Linq;
 /// </summary>
 public static class LevelHelper
 {
-	const int LEVELS_IN_EPISODE = 60;
+	public const int LEVELS_IN_EPISODE = 60;
 	const int TOTAL_EPISODES = 6;
 
 	/// <summary>
