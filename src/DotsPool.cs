@@ -6,8 +6,6 @@ using System.Collections.Generic;
 /// </summary>
 public class DotsPool : MonoBehaviour
 {
-    // Used as the loop count of a hit dot's scale pulse: 2 goes out and back.
-    public enum PositionIndex { BroCirlceCenter = 2 }
 
     [SerializeField]
     private List<GameDot> dots;

@@ -355,18 +355,18 @@ public class GameDot : MonoBehaviour
         if (isMega == 1)
         {
             if(transform.position.y>0){
-                transform.transform.localScale = Vector3.one * 1.5f;
+                transform.localScale = Vector3.one * 1.5f;
             }else{
-              transform.transform.localScale = Vector3.one ;
+              transform.localScale = Vector3.one ;
             }
         
         }
         else if (isMega == 2)
         {
             if(transform.position.y<0){
-                transform.transform.localScale = Vector3.one * 1.5f;
+                transform.localScale = Vector3.one * 1.5f;
             }else{
-                transform.transform.localScale = Vector3.one ;
+                transform.localScale = Vector3.one ;
             }
         }
     }

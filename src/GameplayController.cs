@@ -41,13 +41,11 @@ public abstract class GameplayController : MonoBehaviour
 
     private void Awake()
     {
-        GameDot dot;       
         // Subscribes once in Awake; the pooled dots are reused across rounds, so subscribing again
         // would call handlers twice.
         for (int i = 0; i < dotsPool.Dots.Count; i++)
         {
-            dot = dotsPool.Dots[i]; 
-            dot.OnDotAction += OnDotAction;          
+            dotsPool.Dots[i].OnDotAction += OnDotAction;          
         }       
     }
 
@@ -146,13 +144,13 @@ public abstract class GameplayController : MonoBehaviour
         SoundManager.Instance.PlaySound(SoundManager.Instance.soundCircleLose);
         // FadeOut returns its length, used as the delay so the dots shrink after the cover fades.
         float delay = circle.CoverController.FadeOut();
-        dot.AnimateScale((int)DotsPool.PositionIndex.BroCirlceCenter, delay);
+        dot.AnimateScale(2, delay);
         for (int i = 0; i < others.Length; i++)
         {
             // Only hit colliders that have a GameDot are animated; obstacles are left alone.
             if(others[i].GetComponent<GameDot>() != null)
             {
-                others[i].GetComponent<GameDot>().AnimateScale((int)DotsPool.PositionIndex.BroCirlceCenter, delay);
+                others[i].GetComponent<GameDot>().AnimateScale(2, delay);
             }             
         }
     } 

@@ -73,7 +73,7 @@ public class PositionerController : MonoBehaviour
         else
         {
             transform.localScale = transform.localScale + Vector3.one * speed * Time.smoothDeltaTime;
-            if(transform.localScale.x > 1 * maxScale)
+            if(transform.localScale.x > maxScale)
             {
                 transform.localScale = Vector3.one * maxScale;
                 scaledown = true;

@@ -22,12 +22,10 @@ public class ThrowDotController : MonoBehaviour
 		this.dots = dots;
 		
 		float currPos = 0;
-		int number;
 		for (int i = 0; i < dots.Count; i++)
 		{
-			number = dots.Count - i;
 			dots[i].InitPosition(transform, new Vector3(0, currPos, 0));
-			dots[i].Init(colors[i], false, number.ToString(), 0);
+			dots[i].Init(colors[i], false, (dots.Count - i).ToString(), 0);
 			if(upDown)
 			{
 				dots[i].InitRotation(180);
